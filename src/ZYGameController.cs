@@ -44,10 +44,11 @@ public class ZYGameController : MonoBehaviour
 	void Start()
 	{
 		guiLayer = ZYCameraController.main.GetComponent<GUILayer>();
-		// On bad args the app quits, but ZYNetwork.Start still runs in this same frame.
+		// On bad args the app quits without connecting.
 		if( !CommandLine() )
 		{
 			Application.Quit();
+			return;
 		}
 
 		ZYNetwork.Start();

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class ZYButton : MonoBehaviour 
+{
+	public Texture[] textures;
+	public bool isLeft;
+	int _textrue;
+
+	/// <summary>
+	/// The index of the texture shown.
+	/// </summary>
+	public int textrue
+	{
+		get
+		{
+			return _textrue;
+		}
+		set
+		{
+			_textrue = value;
+			guiTexture.texture = textures[value];
+		}
+	}
+
+	public virtual void OnStart()
+	{
+		textrue = 0;
+	}
+
+	/// <summary>
+	/// isLeft is true for the frame of a left click on the button.
+	/// </summary>
+	public virtual void OnUpdate()
+	{
+		isLeft = Input.GetMouseButtonUp(0) && guiTexture.HitTest(Input.mousePosition);
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ZYSendLight : ZYPanel 
+{
+	/// <summary>
+	/// Shows how many lights of the Light mode are still to come.
+	/// </summary>
+	public void UpdateNum()
+	{
+		guiText.text = (ZYDefines.zyResult.nBouns - ZYDefines.nResultIndex).ToString();
+	}
+}
