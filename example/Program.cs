@@ -47,11 +47,6 @@ public static class Scene
 		return btn;
 	}
 
-	static T Add<T>(GameObject gbj) where T : Component
-	{
-		return (T)gbj.AddComponent(typeof(T));
-	}
-
 	public static void Build()
 	{
 		root = new GameObject("scene").transform;
@@ -63,7 +58,7 @@ public static class Scene
 		pos2.localRotation = Quaternion.Euler(35, 0, 0);
 		GameObject gbjCamera = Make("camera", null, pos1.localPosition, typeof(Camera), typeof(GUILayer));
 		gbjCamera.transform.localRotation = pos1.localRotation;
-		ZYCameraController zyCamera = Add<ZYCameraController>(gbjCamera);
+		ZYCameraController zyCamera = gbjCamera.AddComponent<ZYCameraController>();
 		zyCamera.pos1 = pos1;
 		zyCamera.pos2 = pos2;
 		zyCamera.rectCamera = new Rect(0, 0, 1024, 714);
@@ -71,11 +66,12 @@ public static class Scene
 		// The award cards lie 5 units in front of the camera, 1.2 apart: card i is under pixel
 		// x = 512 + (i-2.5)*148, y = 357.
 		GameObject gbjAward = Make("awardscreen", gbjCamera.transform, new Vector3(0, 0, 5));
-		ZYAwardScreenController zyAward = Add<ZYAwardScreenController>(gbjAward);
+		ZYAwardScreenController zyAward = gbjAward.AddComponent<ZYAwardScreenController>();
 		for( int i=0; i<6; i++ )
 			zyAward.zyAwards[i] = Make("award" + i, gbjAward.transform, Vector3.zero, typeof(BoxCollider), typeof(TextMesh), typeof(ZYAward)).GetComponent<ZYAward>();
 		zyAward.zyAwardsSelect = Make("awardselect", gbjAward.transform, Vector3.zero, typeof(Renderer), typeof(ZYAward)).GetComponent<ZYAward>();
-		// The logo is drawn by a camera of its own, on while the main camera's GUI layer is off.
+		// The logo, on layer 8, is drawn by a camera of its own, which stays on while the main
+		// camera's GUI layer is off; so is the countdown, which counts the pick down.
 		zyCamera.camera.cullingMask = ~(1 << 8);
 		Make("awardcamera", gbjCamera.transform, Vector3.zero, typeof(Camera), typeof(GUILayer)).GetComponent<Camera>().cullingMask = 1 << 8;
 		zyAward.guiAwardLogo = Picture("awardlogo", 512, 357, 400, 200);
@@ -85,13 +81,19 @@ public static class Scene
 
 		// The game controller is made before the interface, whose Start reads the channel.
 		GameObject gbjGame = Make("game", null, Vector3.zero, typeof(AudioSource));
-		ZYGameController zyGame = Add<ZYGameController>(gbjGame);
-		foreach( string s in new[] { "Wait", "Normal", "Gun", "Dasanyuan", "Dasixi", "Light", "Reward", "Result" } )
-			typeof(ZYGameController).GetField("audioClip" + s).SetValue(zyGame, new AudioClip(s.ToLower()));
-		zyGame.zyResultScreen = Add<ZYResultScreenController>(FullScreen("resultscreen").gameObject);
+		ZYGameController zyGame = gbjGame.AddComponent<ZYGameController>();
+		zyGame.audioClipWait = new AudioClip("wait");
+		zyGame.audioClipNormal = new AudioClip("normal");
+		zyGame.audioClipGun = new AudioClip("gun");
+		zyGame.audioClipDasanyuan = new AudioClip("dasanyuan");
+		zyGame.audioClipDasixi = new AudioClip("dasixi");
+		zyGame.audioClipLight = new AudioClip("light");
+		zyGame.audioClipReward = new AudioClip("reward");
+		zyGame.audioClipResult = new AudioClip("result");
+		zyGame.zyResultScreen = FullScreen("resultscreen").gameObject.AddComponent<ZYResultScreenController>();
 		zyGame.zyResultScreen.gameObject.SetActive(false);
 		zyGame.zyAwardScreen = zyAward;
-		zyGame.zyCountDown = Add<ZYCountDown>(Label("countdown", 512, 620).gameObject);
+		zyGame.zyCountDown = Label("countdown", 512, 620).gameObject.AddComponent<ZYCountDown>();
 		zyGame.zyCountDown.gameObject.layer = 8;
 		zyGame.guiPleaseBet = FullScreen("pleasebet");
 		zyGame.guiPleaseBet.gameObject.SetActive(false);
@@ -100,7 +102,7 @@ public static class Scene
 		zyGame.yunTran = Make("yun", null, new Vector3(0, 50, 0), typeof(Renderer)).transform;
 		zyGame.gbjWaitStart = FullScreen("waitstart").gameObject;
 
-		ZYInterface zyInterface = Add<ZYInterface>(Make("interface", null, Vector3.zero));
+		ZYInterface zyInterface = Make("interface", null, Vector3.zero).AddComponent<ZYInterface>();
 		zyInterface.guiNick = Label("nick", 100, 690);
 		zyInterface.guiGold = Label("gold", 100, 670);
 		zyInterface.guiLevel = Label("level", 100, 650);
@@ -114,7 +116,7 @@ public static class Scene
 		zyInterface.btnItem = Button<ZYButton>("item", 40, 400);
 		zyInterface.btnQQ = Button<ZYButton>("qq", 40, 350);
 		zyInterface.btnChip = Button<ZYChipButton>("chip", 500, 40);
-		Add<GUIText>(zyInterface.btnChip.gameObject);
+		zyInterface.btnChip.gameObject.AddComponent<GUIText>();
 		zyInterface.btnContinue = Button<ZYButton>("continue", 600, 40);
 		zyInterface.btnCancel = Button<ZYButton>("cancel", 700, 40);
 		zyInterface.btnAuto = Button<ZYButton>("auto", 800, 40);
@@ -133,30 +135,30 @@ public static class Scene
 		Make("betinfo", null, Vector3.zero, typeof(ZYBetInfoController));
 		Make("lights", null, Vector3.zero, typeof(ZYLightController));
 
-		ZYPointerController zyPointer = Add<ZYPointerController>(Make("pointer", null, Vector3.zero));
+		ZYPointerController zyPointer = Make("pointer", null, Vector3.zero).AddComponent<ZYPointerController>();
 		zyPointer.zyPointer = Make("pointerlight", zyPointer.transform, new Vector3(0, 1, 0), typeof(Renderer), typeof(ZYPanel)).GetComponent<ZYPanel>();
-		zyPointer.zyDapao = Add<ZYDapao>(Label("dapao", 512, 500).gameObject);
-		zyPointer.zyDasanxuan = Add<Animation>(Picture("dasanyuan", 512, 500, 300, 80).gameObject);
-		zyPointer.zyDasixi = Add<Animation>(Picture("dasixi", 512, 500, 300, 80).gameObject);
-		zyPointer.zySendLight = Add<ZYSendLight>(Label("sendlight", 512, 500).gameObject);
+		zyPointer.zyDapao = Label("dapao", 512, 500).gameObject.AddComponent<ZYDapao>();
+		zyPointer.zyDasanxuan = Picture("dasanyuan", 512, 500, 300, 80).gameObject.AddComponent<Animation>();
+		zyPointer.zyDasixi = Picture("dasixi", 512, 500, 300, 80).gameObject.AddComponent<Animation>();
+		zyPointer.zySendLight = Label("sendlight", 512, 500).gameObject.AddComponent<ZYSendLight>();
 		foreach( Component c in new Component[] { zyPointer.zyPointer, zyPointer.zyDapao, zyPointer.zyDasanxuan, zyPointer.zyDasixi, zyPointer.zySendLight } )
 			c.gameObject.SetActive(false);
 
 		Make("stand", null, Vector3.zero, typeof(ZYStandController));
 
-		ZYSoundController zySound = Add<ZYSoundController>(Make("sound", null, Vector3.zero, typeof(AudioSource)));
+		ZYSoundController zySound = Make("sound", null, Vector3.zero, typeof(AudioSource)).AddComponent<ZYSoundController>();
 		zySound.audioClipLights = new[] { new AudioClip("red"), new AudioClip("green"), new AudioClip("yellow") };
 		for( int i=0; i<4; i++ )
 			zySound.audioClipAnimals[i] = new AudioClip("animal" + (i+1));
 
-		Add<ZYRollTextController>(Label("rolltext", 512, 20).gameObject);
+		Label("rolltext", 512, 20).gameObject.AddComponent<ZYRollTextController>();
 		Make("historybar", null, Vector3.zero, typeof(ZYHistoryController));
 
 		Make("colors", null, Vector3.zero, typeof(ZYColorController));
 		for( int i=0; i<3; i++ )
 			Make("color" + i, null, new Vector3(i*20-20, 30, 50), typeof(Renderer), typeof(ZYColor));
 
-		ZYAnimalCelebrateController zyCelebrate = Add<ZYAnimalCelebrateController>(Make("celebrate", null, new Vector3(0, 5, 0)));
+		ZYAnimalCelebrateController zyCelebrate = Make("celebrate", null, new Vector3(0, 5, 0)).AddComponent<ZYAnimalCelebrateController>();
 		zyCelebrate.animals = new GameObject[4];
 		for( int i=0; i<4; i++ )
 			zyCelebrate.animals[i] = Make("celebrate" + (i+1), zyCelebrate.transform, Vector3.zero, typeof(Renderer));

@@ -78,7 +78,7 @@ public class ZYGameController : MonoBehaviour
 		}
 		if( args[2]==string.Empty )
 		{
-			Debug.LogError("Error Command Line Args 4 : "+args[2]);
+			Debug.LogError("Error Command Line Args 2 : "+args[2]);
 			return false;
 		}
 		ZYDefines.zyInfo.sIp = args[2];

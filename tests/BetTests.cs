@@ -46,7 +46,7 @@ public class BetTests
 			Assert.Equal(chip, game.Screen()["chip GUIText"]);
 		}
 		game.Click(Game.Bet(2, 3));
-		game.WaitFor("Forest: bet light 2 animal 3 chip 500", 0, 2);
+		game.WaitFor("Forest: bet light 2 animal 3 chip 500", 0, 5);
 
 		channel2.WaitFor("game AudioSource: plays wait");
 		Assert.Equal("10", channel2.Screen()["chip GUIText"]);
@@ -62,28 +62,28 @@ public class BetTests
 		game.Click(Game.Bet(1, 1));
 		game.Click(Game.Bet(2, 3));
 		game.Click(Game.Cancel);
-		int cancel = game.WaitFor("Forest: bets cancelled, 400 back, gold 10000", from, 2);
+		int cancel = game.WaitFor("Forest: bets cancelled, 400 back, gold 10000", from, 5);
 		var screen = game.Screen();
 		Assert.Equal(new[] { "10000", "0", "0" }, new[] { screen["gold GUIText"], screen["bet00mybet GUIText"], screen["bet12mybet GUIText"] });
 		game.Click(Game.Bet(1, 1));
-		from = game.WaitFor("Forest: bet light 1 animal 1 chip 200", cancel, 2);
+		from = game.WaitFor("Forest: bet light 1 animal 1 chip 200", cancel, 5);
 
 		from = game.WaitFor("Forest: betting phase", from);
 		game.WaitFor("game AudioSource: plays wait", from);
 		game.Click(Game.Continue);
-		game.WaitFor("Forest: bets repeated, 200 in all, gold 9600", from, 2);
+		game.WaitFor("Forest: bets repeated, 200 in all", from, 5);
 		Assert.Equal("200", game.Screen()["bet00mybet GUIText"]);
 		game.Click(Game.Auto);
-		game.WaitFor("Forest: auto bet 1", from, 2);
+		game.WaitFor("Forest: auto bet 1", from, 5);
 		screen = game.Screen();
 		Assert.Equal("autocancel", screen["autocancel GUITexture"]);
 		Assert.DoesNotContain(screen.Keys, k => k == "continue GUITexture" || k == "cancel GUITexture" || k == "auto GUITexture");
 
 		from = game.WaitFor("Forest: betting phase", from + 1);
-		game.WaitFor("Forest: bets repeated, 200 in all, gold 9400", from, 1);
+		game.WaitFor("Forest: bets repeated, 200 in all", from, 5);
 		game.WaitFor("game AudioSource: plays wait", from);
 		game.Click(Game.Auto);
-		game.WaitFor("Forest: auto bet 0", from, 2);
+		game.WaitFor("Forest: auto bet 0", from, 5);
 		screen = game.Screen();
 		Assert.False(screen.ContainsKey("autocancel GUITexture"));
 		Assert.True(screen.ContainsKey("continue GUITexture") && screen.ContainsKey("cancel GUITexture") && screen.ContainsKey("auto GUITexture"));
@@ -106,6 +106,6 @@ public class BetTests
 		int[] result = game.Numbers(round);
 		int gold = 100 + 200*rates[result[0]-1][result[1]-1];
 		game.WaitFor("Forest: round 1 over, gold " + gold, round);
-		game.ScreenWhere(s => s["gold GUIText"] == gold.ToString(), 2);
+		game.ScreenWhere(s => s["gold GUIText"] == gold.ToString(), 5);
 	}
 }

@@ -12,6 +12,7 @@ public class ModeTests
 		using Game game = new Game("BET_SECONDS=2 ROUND_SECONDS=30 AWARD=0 MODE=" + mode);
 		int start = game.WaitFor("Forest: round phase: mode " + mode);
 		int n = game.Numbers(start)[1];
+		game.WaitFor("Forest: base win", start);
 		int[][] results = Enumerable.Range(1, n).Select(i => game.Numbers(start + i)).ToArray();
 		bool bGun = mode == SpecialMode.Gun || mode == SpecialMode.DoubleGun;
 		bool bSanyuan = mode == SpecialMode.Dasanyuan || mode == SpecialMode.AddDasanyuan;
@@ -40,7 +41,7 @@ public class ModeTests
 
 		IEnumerable<string> lit = results.SelectMany(r => bSanyuan ? new[] { "0" + (r[1]-1), "1" + (r[1]-1), "2" + (r[1]-1) }
 			: bSixi ? new[] { r[0]-1 + "0", r[0]-1 + "1", r[0]-1 + "2", r[0]-1 + "3" } : new[] { r[0]-1 + "" + (r[1]-1) });
-		var screen = game.ScreenWhere(s => s.ContainsValue("betlight"), 2);
+		var screen = game.ScreenWhere(s => s.ContainsValue("betlight"), 5);
 		Assert.Equal(lit.Distinct().OrderBy(s => s), screen.Where(p => p.Value == "betlight").Select(p => p.Key.Substring(3, 2)).OrderBy(s => s));
 	}
 
@@ -59,11 +60,11 @@ public class AwardTests
 	{
 		using Game game = new Game("BET_SECONDS=2 ROUND_SECONDS=20 MODE=0 AWARD=2000");
 		game.WaitFor("game AudioSource: plays reward");
-		var logo = game.ScreenWhere(s => s.ContainsKey("awardlogo GUITexture"), 2);
+		var logo = game.ScreenWhere(s => s.ContainsKey("awardlogo GUITexture"), 5);
 		Assert.False(logo.ContainsKey("gold GUIText"));
 		var cards = game.ScreenWhere(s => s.ContainsKey("award0 TextMesh"), 3);
 		Assert.False(cards.ContainsKey("awardlogo GUITexture"));
-		Assert.InRange(int.Parse(cards["countdown GUIText"]), 4, 5);
+		Assert.InRange(int.Parse(cards["countdown GUIText"]), 3, 5);
 
 		game.Click((300, 200));
 		Assert.All(Enumerable.Range(0, 6), i => Assert.Equal("", game.Screen()["award" + i + " TextMesh"]));

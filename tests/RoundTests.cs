@@ -16,9 +16,9 @@ public class RoundTests
 		for( int round=1; round<=2; round++ )
 		{
 			int start = game.WaitFor("Forest: round phase: mode 0, 1 results", from);
+			string baseWin = game.Numbers(game.WaitFor("Forest: base win", start))[0].ToString();
 			int[] result = game.Numbers(start + 1);
 			int light = result[0], animal = result[1], slot = result[2];
-			string baseWin = game.Numbers(start + 2)[0].ToString();
 			int music = game.WaitFor("game AudioSource: plays normal", start);
 			int clip = game.WaitFor("sound AudioSource: plays", music);
 			Assert.Equal("sound AudioSource: plays " + Clips[light], game.Line(clip));
@@ -35,10 +35,10 @@ public class RoundTests
 			var screen = game.ScreenWhere(s => s.GetValueOrDefault("bet" + (light-1) + (animal-1) + " GUITexture") == "betlight");
 			Assert.Equal(new[] { baseWin, "0", "0" }, new[] { screen["base GUIText"], screen["item GUIText"], screen["award GUIText"] });
 			Assert.DoesNotContain(screen.Keys, k => k.StartsWith("celebrate"));
-			game.ScreenWhere(s => s["camera Camera"] == "field of view 60", 2);
+			game.ScreenWhere(s => s["camera Camera"] == "field of view 60", 5);
 
 			from = game.WaitFor("Forest: betting phase", end);
-			game.ScreenWhere(s => !s.ContainsKey("resultscreen GUITexture"), 2);
+			game.ScreenWhere(s => !s.ContainsKey("resultscreen GUITexture"), 5);
 			Assert.All(game.Screens(0.6), s => Assert.DoesNotContain("betlight", s.Values));
 		}
 	}

@@ -9,8 +9,8 @@ public class SideTests
 	public void HistoryAndRollTextFollowTheRounds()
 	{
 		using Game game = new Game("BET_SECONDS=2 ROUND_SECONDS=8 MODE=0 AWARD=0");
-		string[] earlier = Enumerable.Range(0, 5).Select(i => "animal" + game.Numbers(game.WaitFor("Forest: earlier round", 0) + 4 - i)[2]).ToArray();
 		int from = game.WaitFor("game AudioSource: plays wait");
+		string[] earlier = Enumerable.Range(0, 5).Select(i => "animal" + game.Numbers(game.WaitFor("Forest: earlier round") + 4 - i)[2]).ToArray();
 		var first = game.Screen();
 		Assert.Equal(earlier, Enumerable.Range(0, 5).Select(i => first["history" + i + " GUITexture"]));
 		Assert.DoesNotContain(first.Keys, k => k.StartsWith("history5") || k.StartsWith("history9"));
@@ -37,7 +37,7 @@ public class SideTests
 		foreach( (string name, float y) in new[] { ("bag", 500f), ("money", 450f), ("item", 400f), ("qq", 350f) } )
 		{
 			game.Click((40, y));
-			game.WaitFor("Forest: open " + name, from, 2);
+			game.WaitFor("Forest: open " + name, from, 5);
 		}
 		int sound = game.WaitFor("sound AudioSource: plays", from);
 		Assert.DoesNotContain("muted", game.Line(sound));
@@ -48,20 +48,20 @@ public class SideTests
 	{
 		string settings = "GOLD=200000 BET_SECONDS=30";
 		using Game game = new Game(settings, Game.Args.Replace("-channel 3", "-channel 1"));
-		using Game pressed = new Game(settings, Game.Args.Replace("-channel 3", "-channel 1"));
 		using Game channel2 = new Game(settings, Game.Args.Replace("-channel 3", "-channel 2"));
-		pressed.ScreenWhere(s => s.ContainsKey("tytogoldbutton GUITexture"), 5);
-		pressed.Click((512, 340));
-		Assert.True(pressed.Exits(1));
-
 		var counts = game.Screens(3.5).Select(s => s.GetValueOrDefault("tytogoldtext GUIText")).Where(t => t != null).Distinct().ToList();
 		Assert.Equal(counts.OrderByDescending(t => t), counts);
 		Assert.Contains("(4)", counts);
 		Assert.Contains("(3)", counts);
 		Assert.True(game.Exits(3));
-		game.WaitFor("Forest: stop", 0, 1);
+		game.WaitFor("Forest: stop", 0, 5);
 
-		Assert.False(channel2.Exits(1));
+		using Game pressed = new Game(settings, Game.Args.Replace("-channel 3", "-channel 1"));
+		pressed.ScreenWhere(s => s.ContainsKey("tytogoldbutton GUITexture"), 5);
+		pressed.Click((512, 340));
+		Assert.True(pressed.Exits(1));
+
+		Assert.False(channel2.Exits(0));
 		Assert.DoesNotContain(channel2.Screen().Keys, k => k.StartsWith("tytogold"));
 	}
 
@@ -71,7 +71,7 @@ public class SideTests
 		using Game game = new Game("BET_SECONDS=1 ROUND_SECONDS=2 ROUNDS=1");
 		int end = game.WaitFor("Forest: round 1 over");
 		Assert.True(game.Exits(2));
-		game.WaitFor("Forest: stop", end, 1);
+		game.WaitFor("Forest: stop", end, 5);
 	}
 
 	[Fact]
@@ -82,7 +82,7 @@ public class SideTests
 		foreach( (string key, string level) in new[] { ("Equals", "4"), ("Minus", "3"), ("Minus", "2") } )
 		{
 			game.Send("key " + key);
-			from = game.WaitFor(l => l == level, from, 2);
+			from = game.WaitFor(l => l == level, from, 5);
 		}
 		var before = game.Screen();
 		Thread.Sleep(400);

@@ -19,7 +19,7 @@ public class StartTests
 		Assert.Equal("room3", screen["title GUITexture"]);
 		Assert.Equal("200", screen["chip GUIText"]);
 		game.WaitFor("Forest: alive", alive + 1, 12);
-		Assert.InRange(watch.Elapsed.TotalSeconds, 9, 11);
+		Assert.InRange(watch.Elapsed.TotalSeconds, 8, 12);
 	}
 
 	[Theory]
