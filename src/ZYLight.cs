@@ -26,7 +26,6 @@ public class ZYLight : MonoBehaviour
 		gbj.transform.parent = parent;
 		float f = i*15*Mathf.Deg2Rad;
 		gbj.transform.localPosition = new Vector3(Mathf.Sin(f)*fRadius, 0, Mathf.Cos(f)*fRadius);
-		gbj.transform.localRotation = Quaternion.identity;
 		return gbj.GetComponent<ZYLight>();
 	}
 

@@ -85,11 +85,9 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool isPlaying { get; private set; }
 
 		public void Play()
 		{
-			isPlaying = true;
 			PlayOneShot(clip);
 		}
 
@@ -98,7 +96,7 @@ namespace UnityEngine
 			Console.WriteLine(gameObject.name + " AudioSource: plays " + (c == null ? "nothing" : c.name) + (AudioListener.volume == 0 ? " (muted)" : ""));
 		}
 
-		public void Stop() { isPlaying = false; }
+		public void Stop() { }
 	}
 
 	public class Animation : Behaviour
