@@ -49,8 +49,6 @@ namespace UnityEngine
 				AddComponent(t);
 		}
 
-		public GameObject() : this("New Game Object") { }
-
 		// A prefab: not in the scene, only a list of component types for Instantiate.
 		internal GameObject(string name, List<Type> types)
 		{
