@@ -25,27 +25,28 @@ public class ZYCameraController : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// True while no transition is running, since Update disables itself when it finishes.
+	/// True while a transition is running, since Update disables itself when it finishes.
 	/// </summary>
-	public bool isPlaying { get{return !enabled;} }
+	public bool isPlaying { get{return enabled;} }
 	float timeCounter = 1;
 
 	public Rect rectCamera;
 
 	void Awake()
 	{
-		// Viewport fractions below use Screen.width/height, so the resolution is set first.
+		// The resolution switch happens only when the frame is finished, so the viewport fractions
+		// below use the requested size, not Screen.width/height.
 		Screen.SetResolution(1024, 714, false);
 		main = this;
 		enabled = false;
 		Rect r = camera.rect;
-		r.width = rectCamera.width/Screen.width;
-		r.height = rectCamera.height/Screen.height;
+		r.width = rectCamera.width/1024;
+		r.height = rectCamera.height/714;
 
-		r.x = rectCamera.x/Screen.width;
+		r.x = rectCamera.x/1024;
 		// rectCamera.y is measured from the top while the viewport is measured from the bottom, so
 		// the value is flipped.
-		r.y = 1.0f-rectCamera.y/Screen.height-r.height;
+		r.y = 1.0f-rectCamera.y/714-r.height;
 
 		camera.rect = r;
 	}

@@ -85,6 +85,14 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void CameraViewportIsItsRectOnTheRequestedScreen()
+	{
+		Application.RunFrame();
+		Rect r = ZYCameraController.main.camera.rect;
+		Assert.Equal(new[] { 0f, 0f, 1f, 1f }, new[] { r.x, r.y, r.width, r.height });
+	}
+
+	[Fact]
 	public void AwardCardsWrapIndicesIntoTheAwards()
 	{
 		ZYAward card = new GameObject("card", typeof(TextMesh), typeof(ZYAward)).GetComponent<ZYAward>();

@@ -34,6 +34,7 @@ namespace UnityEngine
 			Time.Tick();
 			Input.Read();
 			Engine.Frame();
+			Screen.Apply();
 			if( Input.bScreen )
 				Screen.Print();
 		}
@@ -91,7 +92,10 @@ namespace UnityEngine
 	{
 		public static int width { get; private set; } = 1024;
 		public static int height { get; private set; } = 768;
-		public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
+		// As in the engine, a new resolution takes effect when the frame is finished.
+		static int nWidth = width, nHeight = height;
+		public static void SetResolution(int w, int h, bool fullscreen) { nWidth = w; nHeight = h; }
+		internal static void Apply() { width = nWidth; height = nHeight; }
 
 		// A line for each thing shown, then an empty line.
 		internal static void Print()
