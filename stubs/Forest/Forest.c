@@ -179,7 +179,7 @@ static void tick(void)
 
 int Start(const char *ip, int port, int iUid, int key, int channel, int table)
 {
-	int i;
+	int i, m;
 	srand((unsigned)time(NULL) ^ (unsigned)getpid());
 	uid = iUid;
 	gold = setting("FOREST_GOLD", 10000);
@@ -190,8 +190,10 @@ int Start(const char *ip, int port, int iUid, int key, int channel, int table)
 	closeAfter = setting("FOREST_ROUNDS", 0);
 	for (i = 0; i < 24; i++)
 		ring[i] = i % 3 + 1;
-	for (i = 0; i < 5; i++) /* rounds that the table played before this player came */
-		say("earlier round: mode %d, light %d, animal %d", drawResult(), lights[0], animals[0]);
+	for (i = 0; i < 5; i++) { /* rounds that the table played before this player came */
+		m = drawResult(); /* before the light and animal that it draws are read */
+		say("earlier round: mode %d, light %d, animal %d", m, lights[0], animals[0]);
+	}
 	started = 1;
 	say("login uid %d port %d channel %d", uid, port, channel);
 	phase = 1;
