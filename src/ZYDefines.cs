@@ -22,7 +22,7 @@ public static class ZYDefines
 		public int nItem;
 		public int nAward;
 		public int nMode;
-		public int nBouns;
+		public int nBonus;
 		public int[] nLights;
 		public int[] nAnimals;
 		public int[] nWheelPos;
@@ -85,7 +85,7 @@ public static class ZYDefines
 		}
 		zyHistory[0] = new ZYResult(2);
 		zyHistory[0].nMode = zyResult.nMode;
-		zyHistory[0].nBouns = zyResult.nBouns;
+		zyHistory[0].nBonus = zyResult.nBonus;
 		for( int i=0; i<2; i++ )
 		{
 			zyHistory[0].nLights[i] = zyResult.nLights[i];

@@ -234,7 +234,7 @@ public class ZYGameController : MonoBehaviour
 			ZYPointerController.main.DoRound();
 			break;
 		case ZYGameState.WaitRound:
-			// After the 2-second flash, move on to the next result or, once nBouns results are
+			// After the 2-second flash, move on to the next result or, once nBonus results are
 			// shown, to EndRound.
 			if( OnWaitRound() )
 			{
@@ -246,7 +246,7 @@ public class ZYGameController : MonoBehaviour
 				{
 					ZYPointerController.main.zySendLight.UpdateNum();
 				}
-				if( ZYDefines.nResultIndex < ZYDefines.zyResult.nBouns )
+				if( ZYDefines.nResultIndex < ZYDefines.zyResult.nBonus )
 				{
 					ZYStandController.main.StartRound();
 					ZYPointerController.main.StartRound();

@@ -95,7 +95,7 @@ public static class ZYNetwork
         public static extern bool GetRollText(ref int uType, byte[] szNickName, int iSize);
 
         [DllImport("Forest.dll", CharSet = CharSet.Ansi)]
-        public static extern void GetHistory(int uIndex, ref int iMode, ref int iBouns, ref int iColor1, ref int iAnimal1, ref int iColor2, ref int iAnimal2);
+        public static extern void GetHistory(int uIndex, ref int iMode, ref int iBonus, ref int iColor1, ref int iAnimal1, ref int iColor2, ref int iAnimal2);
     }
 
     public static bool isCreate;
@@ -253,7 +253,7 @@ public static class ZYNetwork
             return;
         try
         {
-            ZYNetworkInterface.GetEndRound(ref ZYDefines.zyResult.nBase, ref ZYDefines.zyResult.nItem, ref ZYDefines.zyResult.nAward, ref ZYDefines.zyResult.nMode, ref ZYDefines.zyResult.nBouns, ZYDefines.zyResult.nLights, ZYDefines.zyResult.nAnimals, ZYDefines.zyResult.nWheelPos);
+            ZYNetworkInterface.GetEndRound(ref ZYDefines.zyResult.nBase, ref ZYDefines.zyResult.nItem, ref ZYDefines.zyResult.nAward, ref ZYDefines.zyResult.nMode, ref ZYDefines.zyResult.nBonus, ZYDefines.zyResult.nLights, ZYDefines.zyResult.nAnimals, ZYDefines.zyResult.nWheelPos);
         }
         catch (DllNotFoundException e)
         {
@@ -471,12 +471,12 @@ public static class ZYNetwork
             {
                 ZYNetworkInterface.GetHistory(i,
                     ref ZYDefines.zyHistory[i].nMode,
-                    ref ZYDefines.zyHistory[i].nBouns,
+                    ref ZYDefines.zyHistory[i].nBonus,
                     ref ZYDefines.zyHistory[i].nLights[0],
                     ref ZYDefines.zyHistory[i].nAnimals[0],
                     ref ZYDefines.zyHistory[i].nLights[1],
                     ref ZYDefines.zyHistory[i].nAnimals[1]);
-                Debug.Log(i + ":" + ZYDefines.zyHistory[i].nMode + "," + ZYDefines.zyHistory[i].nBouns);
+                Debug.Log(i + ":" + ZYDefines.zyHistory[i].nMode + "," + ZYDefines.zyHistory[i].nBonus);
             }
         }
         catch (DllNotFoundException e)

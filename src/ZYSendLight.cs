@@ -7,6 +7,6 @@ public class ZYSendLight : ZYPanel
 	/// </summary>
 	public void UpdateNum()
 	{
-		guiText.text = (ZYDefines.zyResult.nBouns - ZYDefines.nResultIndex).ToString();
+		guiText.text = (ZYDefines.zyResult.nBonus - ZYDefines.nResultIndex).ToString();
 	}
 }

@@ -64,7 +64,7 @@ public class RuleTests
 		foreach( (int slot, int animal) in new[] { (7, 3), (20, 1), (0, 4) } )
 		{
 			ZYDefines.zyResult.nMode = SpecialMode.Normal;
-			ZYDefines.zyResult.nBouns = 1;
+			ZYDefines.zyResult.nBonus = 1;
 			ZYDefines.zyResult.nLights[0] = 2;
 			ZYDefines.zyResult.nAnimals[0] = animal;
 			ZYDefines.zyResult.nWheelPos[0] = slot;
@@ -110,14 +110,14 @@ public class RuleTests
 		ZYDefines.CreateHistory();
 		ZYDefines.ZYResult[] old = (ZYDefines.ZYResult[])ZYDefines.zyHistory.Clone();
 		ZYDefines.zyResult.nMode = SpecialMode.DoubleGun;
-		ZYDefines.zyResult.nBouns = 2;
+		ZYDefines.zyResult.nBonus = 2;
 		ZYDefines.zyResult.nLights[0] = 3;
 		ZYDefines.zyResult.nAnimals[0] = 4;
 		ZYDefines.zyResult.nLights[1] = 1;
 		ZYDefines.zyResult.nAnimals[1] = 2;
 		ZYDefines.AddResutlToHistory();
 		ZYDefines.ZYResult first = ZYDefines.zyHistory[0];
-		Assert.Equal(new[] { SpecialMode.DoubleGun, 2, 3, 1, 4, 2 }, new[] { first.nMode, first.nBouns, first.nLights[0], first.nLights[1], first.nAnimals[0], first.nAnimals[1] });
+		Assert.Equal(new[] { SpecialMode.DoubleGun, 2, 3, 1, 4, 2 }, new[] { first.nMode, first.nBonus, first.nLights[0], first.nLights[1], first.nAnimals[0], first.nAnimals[1] });
 		Assert.Equal(10, ZYDefines.zyHistory.Length);
 		for( int i=1; i<10; i++ )
 			Assert.Same(old[i-1], ZYDefines.zyHistory[i]);
