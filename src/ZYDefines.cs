@@ -77,7 +77,7 @@ public static class ZYDefines
 	/// <summary>
 	/// Puts zyResult in front of the history; the oldest entry drops out.
 	/// </summary>
-	public static void AddResutlToHistory()
+	public static void AddResultToHistory()
 	{
 		for( int i=zyHistory.Length-1; i>0; i-- )
 		{

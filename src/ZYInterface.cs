@@ -523,7 +523,7 @@ public class ZYInterface : MonoBehaviour
                 {
                     // Later rounds append the result that EndRound stored in zyResult, so the
                     // history shows the round that just ended.
-                    ZYDefines.AddResutlToHistory();
+                    ZYDefines.AddResultToHistory();
                     ZYHistoryController.main.SetResult();
                 }
                 ZYDefines.zyGameState = ZYGameState.WaitBet;

@@ -115,7 +115,7 @@ public class RuleTests
 		ZYDefines.zyResult.nAnimals[0] = 4;
 		ZYDefines.zyResult.nLights[1] = 1;
 		ZYDefines.zyResult.nAnimals[1] = 2;
-		ZYDefines.AddResutlToHistory();
+		ZYDefines.AddResultToHistory();
 		ZYDefines.ZYResult first = ZYDefines.zyHistory[0];
 		Assert.Equal(new[] { SpecialMode.DoubleGun, 2, 3, 1, 4, 2 }, new[] { first.nMode, first.nBonus, first.nLights[0], first.nLights[1], first.nAnimals[0], first.nAnimals[1] });
 		Assert.Equal(10, ZYDefines.zyHistory.Length);
