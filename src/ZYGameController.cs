@@ -368,7 +368,7 @@ public class ZYGameController : MonoBehaviour
 		}
 	}
 
-	public void OnPlayAuido()
+	public void OnPlayAudio()
 	{
 		if( ZYDefines.zyResult.nMode == SpecialMode.Gun || ZYDefines.zyResult.nMode == SpecialMode.DoubleGun )
 		{

@@ -38,7 +38,7 @@ public class ZYPointerController : MonoBehaviour
 		transform.localEulerAngles = new Vector3(0, Mathf.Lerp(fFrom, fTo, 1-p*p*p), 0);
 		if( p == 0 )
 		{
-			ZYGameController.main.OnPlayAuido();
+			ZYGameController.main.OnPlayAudio();
 			// The flash that follows times itself from here.
 			ZYGameController.main.ClearTimeCounter();
 			ZYDefines.zyGameState = ZYGameState.WaitRound;
