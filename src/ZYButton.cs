@@ -4,27 +4,27 @@ public class ZYButton : MonoBehaviour
 {
 	public Texture[] textures;
 	public bool isLeft;
-	int _textrue;
+	int _texture;
 
 	/// <summary>
 	/// The index of the texture shown.
 	/// </summary>
-	public int textrue
+	public int texture
 	{
 		get
 		{
-			return _textrue;
+			return _texture;
 		}
 		set
 		{
-			_textrue = value;
+			_texture = value;
 			guiTexture.texture = textures[value];
 		}
 	}
 
 	public virtual void OnStart()
 	{
-		textrue = 0;
+		texture = 0;
 	}
 
 	/// <summary>

@@ -755,16 +755,16 @@ public class ZYInterface : MonoBehaviour
 
         if (btnMusic.isLeft)
         {
-            // textrue 1 means muted. Pressing the button flips between full volume and silence
+            // texture 1 means muted. Pressing the button flips between full volume and silence
             // through the global AudioListener.
-            if (btnMusic.textrue == 1)
+            if (btnMusic.texture == 1)
             {
-                btnMusic.textrue = 0;
+                btnMusic.texture = 0;
                 AudioListener.volume = 1.0f;
             }
             else
             {
-                btnMusic.textrue = 1;
+                btnMusic.texture = 1;
                 AudioListener.volume = 0;
             }
         }
