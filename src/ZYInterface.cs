@@ -433,9 +433,9 @@ public static class ZYNetwork
             int uType = 0;
             // A 128-byte buffer decoded as UTF-16 gives at most 64 characters. The string is
             // passed on with any trailing NULs.
-            byte[] main = new byte[128];
-            if (ZYNetworkInterface.GetRollText(ref uType, main, 128))
-                ZYRollTextController.main.Add(uType, System.Text.Encoding.Unicode.GetString(main));
+            byte[] b = new byte[128];
+            if (ZYNetworkInterface.GetRollText(ref uType, b, 128))
+                ZYRollTextController.main.Add(uType, System.Text.Encoding.Unicode.GetString(b));
         }
         catch (DllNotFoundException e)
         {
