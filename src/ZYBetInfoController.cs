@@ -36,7 +36,7 @@ public class ZYBetInfoController : MonoBehaviour
 		gbj.transform.parent = parent;
 		gbj.transform.localPosition = new Vector3(uLight * 0.064f + 0.832f, 0.726f - uAnimal*0.09f, 1);
 		gbj.transform.localRotation = Quaternion.identity;
-		gbj.transform.localScale = new Vector3(1, 1, 1);
+		gbj.transform.localScale = Vector3.one;
 		text.text = "0";
 		return text;
 	}

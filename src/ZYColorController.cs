@@ -42,11 +42,11 @@ public class ZYColorController : MonoBehaviour
 		}
 		else if( fTime < 5 )
 		{
-			c = Color.Lerp(Color.blue, new Color(1,0,1), fTime-4 );
+			c = Color.Lerp(Color.blue, Color.magenta, fTime-4 );
 		}
 		else if( fTime < 6 )
 		{
-			c = Color.Lerp(new Color(1,0,1), Color.red, fTime-5 );
+			c = Color.Lerp(Color.magenta, Color.red, fTime-5 );
 		}
 
 		
