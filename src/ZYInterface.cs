@@ -234,8 +234,8 @@ public static class ZYNetwork
         try
         {
             int iTime = 0;
-            // Fills the light layout and the three rate arrays in place. The native value is
-            // subtracted from 30 for the countdown: a reported 12 shows 18 seconds left.
+            // Fills the light layout and the three rate arrays in place. The native value, the
+            // seconds left, is subtracted from 30 for the time counter: a reported 12 shows 12.
             ZYNetworkInterface.GetBeginRound(ZYDefines.nLights, ZYDefines.nRate[0], ZYDefines.nRate[1], ZYDefines.nRate[2], ref iTime);
             // Assumes a 30-second betting window. A native value above 30 would give a negative
             // counter.
