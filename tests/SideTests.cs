@@ -27,7 +27,7 @@ public class SideTests
 	[Fact]
 	public void SideButtonsMuteAndReachTheServer()
 	{
-		using Game game = new Game("BET_SECONDS=2");
+		using Game game = new Game("BET_SECONDS=2 MODE=0");
 		int from = game.WaitFor("game AudioSource: plays wait");
 		game.Click(Game.Music);
 		Assert.Equal("mute", game.Screen()["music GUITexture"]);
